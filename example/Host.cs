@@ -84,7 +84,10 @@ public static class Host
 			Console.WriteLine ("ads showing: " + string.Join (", ", admob.Admob.Instance ().showing.OrderBy (name => name)));
 			return null;
 		case "slider":
-			GameObject.Find ("SpeedSlider").GetComponent<Slider> ().value = Number (words [1]);
+			GameObject slider = GameObject.Find ("SpeedSlider");
+			if (!slider)
+				return "no speed slider in this scene";
+			slider.GetComponent<Slider> ().value = Number (words [1]);
 			return null;
 		case "enter":
 		case "stay":

@@ -169,6 +169,8 @@ public class MenuTests : SceneTest
 		Host.Open ("MainScene");
 		int interstitials = admob.Admob.Instance ().interstitialsShown;
 		Run ("click MainMenu LoadLevel 1", "wait 2", "click MainMenu SelectCoaster 2", "click MainMenu OnBuyClick", "click MainMenu OnCoasterPanelPlayClick");
+		// Exactly 1500 buys coaster 2.
+		Assert.Equal (0, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Coaster"));
 		Assert.True (Menu.LoadingPanel.activeSelf);
 		Run ("wait 2.96");
