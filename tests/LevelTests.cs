@@ -154,6 +154,8 @@ public class LevelTests : SceneTest
 		Assert.True (Active ("LevelFailPanel"));
 		Assert.True (Find ("BarrierHitText").GetComponent<Text> ().enabled);
 		Assert.Equal (0, UnityEngine.Time.timeScale);
+		// Back through the menu, which sets the time going again.
+		UnityEngine.Time.timeScale = 1;
 		Open (scene, 2);
 		Run ("stay LevelComplete 152", "hit Barrier");
 		Assert.True (Active ("Cylinder"));

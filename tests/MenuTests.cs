@@ -97,7 +97,11 @@ public class MenuTests : SceneTest
 		Assert.True (Menu.Coaster2.activeSelf);
 		Assert.False (Menu.Coaster1.activeSelf);
 		Assert.False (Find ("PlayButton").GetComponent<Button> ().interactable);
-		Run ("click MainMenu OnBuyClick");
+		Run ("click MainMenu SelectCoaster 1");
+		Assert.True (Menu.Coaster1.activeSelf);
+		Assert.False (Menu.Coaster2.activeSelf);
+		Assert.True (Find ("PlayButton").GetComponent<Button> ().interactable);
+		Run ("click MainMenu SelectCoaster 2", "click MainMenu OnBuyClick");
 		Assert.Equal (500, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal ("500", Menu.DollarText.text);
 		Assert.Equal ("T", PlayerPrefs.GetString ("CoasterBuy"));
