@@ -20,7 +20,7 @@ public class LevelTests : SceneTest
 		return Find (name) != null;
 	}
 
-	static string Time ()
+	static string TimeLeft ()
 	{
 		return Find ("TimeText").GetComponent<Text> ().text;
 	}
@@ -80,11 +80,11 @@ public class LevelTests : SceneTest
 	{
 		Open ("GamePlay", 2);
 		Run ("wait 0.98");
-		Assert.Equal ("120", Time ());
+		Assert.Equal ("120", TimeLeft ());
 		Run ("wait 0.02");
-		Assert.Equal ("119", Time ());
+		Assert.Equal ("119", TimeLeft ());
 		Run ("wait 1");
-		Assert.Equal ("118", Time ());
+		Assert.Equal ("118", TimeLeft ());
 	}
 
 	[Fact]
@@ -102,16 +102,16 @@ public class LevelTests : SceneTest
 			              Find (cart).GetComponent<Rigidbody> ().constraints);
 		Assert.Equal (4, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal ("T", PlayerPrefs.GetString ("LevelFourUnlock"));
-		Assert.Equal ("112", Time ());
+		Assert.Equal ("112", TimeLeft ());
 		Assert.Equal ("336", Find ("CashText").GetComponent<Text> ().text);
 		Assert.Equal (436, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal (interstitials + 1, admob.Admob.Instance ().interstitialsShown);
 		Assert.Contains ("BannerBottomLeft", admob.Admob.Instance ().showing);
-		Assert.Equal (0, UnityEngine.Time.timeScale);
+		Assert.Equal (0, Time.timeScale);
 		// The countdown itself is stopped, not only held by the time scale.
-		UnityEngine.Time.timeScale = 1;
+		Time.timeScale = 1;
 		Run ("wait 2");
-		Assert.Equal ("112", Time ());
+		Assert.Equal ("112", TimeLeft ());
 	}
 
 	[Theory]
@@ -125,7 +125,7 @@ public class LevelTests : SceneTest
 		Assert.True (Active ("LevelCompletePanel"));
 		Assert.Equal (next, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal (unlocked, PlayerPrefs.GetString ("LevelFifteenUnlock") + PlayerPrefs.GetString ("LevelSixteenUnlock"));
-		Assert.Equal (0, UnityEngine.Time.timeScale);
+		Assert.Equal (0, Time.timeScale);
 	}
 
 	[Fact]
@@ -136,10 +136,10 @@ public class LevelTests : SceneTest
 		Assert.Equal (RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ,
 		              Find ("Cart1").GetComponent<Rigidbody> ().constraints);
 		Assert.Equal (0, PlayerPrefs.GetInt ("Cash"));
-		UnityEngine.Time.timeScale = 1;
-		string left = Time ();
+		Time.timeScale = 1;
+		string left = TimeLeft ();
 		Run ("wait 2");
-		Assert.Equal (left, Time ());
+		Assert.Equal (left, TimeLeft ());
 	}
 
 	[Theory]
@@ -153,9 +153,9 @@ public class LevelTests : SceneTest
 		Assert.False (Active ("Cylinder"));
 		Assert.True (Active ("LevelFailPanel"));
 		Assert.True (Find ("BarrierHitText").GetComponent<Text> ().enabled);
-		Assert.Equal (0, UnityEngine.Time.timeScale);
+		Assert.Equal (0, Time.timeScale);
 		// Back through the menu, which sets the time going again.
-		UnityEngine.Time.timeScale = 1;
+		Time.timeScale = 1;
 		Open (scene, 2);
 		Run ("stay LevelComplete 152", "hit Barrier");
 		Assert.True (Active ("Cylinder"));
@@ -191,7 +191,7 @@ public class LevelTests : SceneTest
 		Run ("wait 0.02");
 		Assert.True (Active ("LevelFailPanel"));
 		Assert.True (Find (speedText).GetComponent<Text> ().enabled);
-		Assert.Equal (0, UnityEngine.Time.timeScale);
+		Assert.Equal (0, Time.timeScale);
 	}
 
 	[Fact]
