@@ -110,9 +110,16 @@ public static class Host
 			}
 			return null;
 		case "touch":
-			Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2 (Number (words [1]), Number (words [2])) } };
-			if (words.Length > 3 && words [3] == "ui")
-				EventSystem.current.pointersOverUI.Add (0);
+			List<Touch> touches = new List<Touch> { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2 (Number (words [1]), Number (words [2])) } };
+			// "hold" rests one more finger on the screen; "ui" puts the finger before it over the UI.
+			for (int word = 3; word < words.Length; word++)
+			{
+				if (words [word] == "hold")
+					touches.Add (new Touch { fingerId = touches.Count, phase = TouchPhase.Stationary });
+				else if (words [word] == "ui")
+					EventSystem.current.pointersOverUI.Add (touches.Count - 1);
+			}
+			Input.touches = touches.ToArray ();
 			return null;
 		default:
 			return "unknown command";

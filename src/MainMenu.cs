@@ -314,9 +314,9 @@ public class MainMenu : MonoBehaviour
 		// Coaster 1 is the default selection and needs no purchase, so Play is enabled.
 		Coaster1.SetActive (true);
 		GameObject.Find ("PlayButton").GetComponent<Button> ().interactable = true;
-		if (PlayerPrefs.GetString ("CoasterBuy").Equals ("T"))
+		// Once hidden, these objects can no longer be found by name, so a later visit skips them.
+		if (PlayerPrefs.GetString ("CoasterBuy").Equals ("T") && GameObject.Find ("CoasterLockImage"))
 		{
-			// Once hidden, these objects can no longer be found by name.
 			GameObject.Find ("CoasterLockImage").SetActive(false);
 			GameObject.Find ("BuyButton").SetActive(false);
 		} 

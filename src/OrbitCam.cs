@@ -28,15 +28,12 @@ using UnityEngine.EventSystems;		public class OrbitCam : MonoBehaviour
 			if(Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Moved)
 			{
 				Vector2 deltaPos = Input.GetTouch(0).deltaPosition;
-				foreach (Touch touch in Input.touches)
+				int id = Input.GetTouch(0).fingerId;
+				if(!EventSystem.current.IsPointerOverGameObject(id))
 				{
-					int id = touch.fingerId;
-					if(!EventSystem.current.IsPointerOverGameObject(id))
-					{
-						// Only make the camera orbit if the touch isn't over the UI
-						x += deltaPos.x * xSpeed * 0.02f;
-						y -= deltaPos.y * ySpeed * 0.02f;
-					}
+					// Only make the camera orbit if the touch isn't over the UI
+					x += deltaPos.x * xSpeed * 0.02f;
+					y -= deltaPos.y * ySpeed * 0.02f;
 				}
 			}
 			y = ClampAngle (y, yMinLimit, yMaxLimit);
