@@ -40,8 +40,8 @@ public class GamePlay : MonoBehaviour {
 		{
 			AdsScript.ShowTopLeftNativeAd();
 			StartCoroutine ("Wait");
-			// -1 is the value of SleepTimeout.NeverSleep, so the screen stays on during the ride.
-			Screen.sleepTimeout = -1;
+			// The screen stays on during the ride.
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 
 

@@ -44,7 +44,7 @@ public class GamePlaySingleCart : MonoBehaviour
 		void Start ()
 		{
 			StartCoroutine ("Wait");
-			Screen.sleepTimeout = -1;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 
 
