@@ -231,14 +231,14 @@ public class GamePlay : MonoBehaviour {
 		{
 			// time.text must hold a plain integer, or int.Parse throws FormatException. The award
 			// is three times the time left: 40 left gives 120.
-			Cash=int.Parse(time.text.ToString());
+			Cash=int.Parse(time.text);
 
 			CashText.text=(Cash*3).ToString();
 		
 			// Get Previous Cash values
 			int temp=PlayerPrefs.GetInt("Cash");
 			// The new total is the saved cash plus this award, e.g. 500 + 120 = 620.
-			int sum=int.Parse(CashText.text.ToString()) + temp;
+			int sum=int.Parse(CashText.text) + temp;
 	
 			PlayerPrefs.SetInt("Cash", sum);
 		
